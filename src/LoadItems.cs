@@ -486,6 +486,7 @@ public class LoadItems : MonoBehaviour
         {
             BookInfoExporter bookInfo = new BookInfoExporter();
             bookInfo.ImportUnlockPageInfo();
+            bookInfo.ExportBookInfo();
             int pageToUnlock = PlayerPrefs.GetInt("BookPageUnlocked", 0);
             // A stored page above the recipe count skips the panel entirely.
             if (pageToUnlock <= bookInfo.ReturnReceptCount())
