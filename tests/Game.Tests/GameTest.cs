@@ -17,11 +17,14 @@ public abstract class GameTest
         Scenes.Register();
     }
 
-    /// <summary>Plays Loading to the menu, then opens the scene as the game would.</summary>
+    /// <summary>Plays Loading to the menu on the first call, then opens the scene as the game would.</summary>
     protected static void Open(string scene)
     {
-        Host.Play("Loading");
-        Host.StepUntilLoad();
+        if (Host.ActiveScene == "")
+        {
+            Host.Play("Loading");
+            Host.StepUntilLoad();
+        }
         if (scene != "Menu-c#")
         {
             SceneManager.LoadScene(scene);
