@@ -76,7 +76,8 @@ public static class Program
     static void Book(bool print)
     {
         var book = GameObject.FindGameObjectWithTag("book").GetComponent<Book>();
-        GameObject left = GameObject.Find("LeftButton"), right = GameObject.Find("RightButton");
+        Transform arrows = GameObject.Find("Arrows").transform;
+        GameObject left = arrows.GetChild(0).gameObject, right = arrows.GetChild(1).gameObject;
         while (book.currentPage < book.maxPage)
         {
             Host.Click(right);

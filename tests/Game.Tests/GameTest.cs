@@ -20,12 +20,13 @@ public abstract class GameTest
     /// <summary>Plays Loading to the menu on the first call, then opens the scene as the game would.</summary>
     protected static void Open(string scene)
     {
-        if (Host.ActiveScene == "")
+        bool first = Host.ActiveScene == "";
+        if (first)
         {
             Host.Play("Loading");
             Host.StepUntilLoad();
         }
-        if (scene != "Menu-c#")
+        if (!first || scene != "Menu-c#")
         {
             SceneManager.LoadScene(scene);
             Host.StepUntilLoad();
