@@ -136,6 +136,7 @@ public static class Program
         Console.WriteLine($"== {step} (scene {Host.ActiveScene}, frame {Host.Frame}) ==");
         foreach (GameObject root in Host.Roots()) Print(root.transform, 1);
         Console.WriteLine("  PlayerPrefs: " + string.Join(", ", PlayerPrefs.All.OrderBy(p => p.Key).Select(p => p.Key + "=" + p.Value)));
+        if (Application.targetFrameRate != -1) Console.WriteLine("  targetFrameRate " + Application.targetFrameRate);
         foreach (var label in GUI.drawn) Console.WriteLine($"  GUI.Label \"{label.text}\" size {label.style.fontSize} color {label.style.normal.textColor}");
     }
 
@@ -167,7 +168,8 @@ public static class Program
             TextMeshPro x => Quote(x.text) + $" face {x.faceColor} outline {x.outlineColor}",
             Collider x => x.enabled ? "" : "off",
             Camera x => "orthographicSize " + x.orthographicSize.ToString("0.##"),
-            Transform or Button or AudioSource => "",
+            AudioSource a => a.isPlaying ? "playing " + a.clip.name : "",
+            Transform or Button => "",
             _ => Fields(c),
         };
         bool off = c is Behaviour b && !b.enabled || c is Renderer { enabled: false };

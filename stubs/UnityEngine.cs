@@ -541,7 +541,8 @@ namespace UnityEngine
     {
         static readonly System.Random rng = new System.Random();
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
+        /// <summary>The maximum is included, as Unity's float overload does.</summary>
+        public static float Range(float min, float max) => min + (max - min) * rng.Next(int.MaxValue) / (float)(int.MaxValue - 1);
     }
 
     public static class Mathf
