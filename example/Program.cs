@@ -133,7 +133,7 @@ public static class Program
     /// <summary>Prints the object tree, the PlayerPrefs and what was drawn.</summary>
     public static void Show(string step)
     {
-        Console.WriteLine($"== {step} (scene {Host.ActiveScene}, frame {Host.Frame}) ==");
+        Console.WriteLine($"== {step} (scene {UnityEngine.SceneManagement.SceneManager.GetActiveScene().name}, frame {Host.Frame}) ==");
         foreach (GameObject root in Host.Roots()) Print(root.transform, 1);
         Console.WriteLine("  PlayerPrefs: " + string.Join(", ", PlayerPrefs.All.OrderBy(p => p.Key).Select(p => p.Key + "=" + p.Value)));
         if (Application.targetFrameRate != -1) Console.WriteLine("  targetFrameRate " + Application.targetFrameRate);
