@@ -80,19 +80,11 @@ public static class Program
         GameObject left = arrows.GetChild(0).gameObject, right = arrows.GetChild(1).gameObject;
         while (book.currentPage < book.maxPage)
         {
-            Host.Click(right);
-            Host.Step(2);
-            if (print) Show("RightButton clicked");
-            Host.Click(right);
-            Host.StepSeconds(2f);
-            if (print) Show("RightButton clicked again while blocked, then two seconds");
+            Press(right, 2f / 60, "RightButton clicked", print);
+            Press(right, 2f, "RightButton clicked again while blocked, then two seconds", print);
         }
-        Host.Click(left);
-        Host.StepSeconds(2f);
-        if (print) Show("LeftButton clicked");
-        Host.Click(right);
-        Host.StepSeconds(2f);
-        if (print) Show("RightButton clicked");
+        Press(left, 2f, "LeftButton clicked", print);
+        Press(right, 2f, "RightButton clicked", print);
         LockPageClick lockPage = Object.FindObjectOfType<LockPageClick>();
         if (lockPage == null) return;
         lockPage.TaskOnClick();
@@ -100,6 +92,13 @@ public static class Program
         if (print) Show("LockPage button clicked");
         Follow(print);
         Game(print);
+    }
+
+    static void Press(GameObject button, float seconds, string step, bool print)
+    {
+        Host.Click(button);
+        Host.StepSeconds(seconds);
+        if (print) Show(step);
     }
 
     static void Game(bool print)

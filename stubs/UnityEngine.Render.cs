@@ -62,10 +62,7 @@ namespace UnityEngine
         public Texture2D(int width, int height) { }
     }
 
-    public class Sprite : Object
-    {
-        public Texture2D texture;
-    }
+    public class Sprite : Object { }
 
     public class Material : Object
     {

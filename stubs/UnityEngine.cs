@@ -527,7 +527,7 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object
         {
             Object o = Load(path);
-            if (typeof(T) == typeof(Sprite) && o is Texture2D t) return (T)(Object)new Sprite { name = t.name, texture = t };
+            if (typeof(T) == typeof(Sprite) && o is Texture2D t) return (T)(Object)new Sprite { name = t.name };
             return o as T;
         }
     }
