@@ -35,7 +35,7 @@ public static class Program
             GameObject mask = GameObject.Find("Mask");
             if (print && mask != null && Host.Frame % 25 == 0) Console.WriteLine($"frame {Host.Frame}: mask x {mask.transform.localPosition.x:0.##}");
         }
-        if (print) Console.WriteLine($"frame {Host.Frame}: mask x {GameObject.Find("Mask").transform.localPosition.x:0.##}, then {Host.ActiveScene} loads");
+        if (print) Console.WriteLine($"frame {Host.Frame}: {(GameObject.Find("Mask") is GameObject last ? $"mask x {last.transform.localPosition.x:0.##}, " : "")}then {Host.ActiveScene} loads");
         Host.Step();
         if (print) Show("Menu-c# opened");
         if (scene == "Menu-c#") Menu(print);
