@@ -4,11 +4,10 @@ public class BookController : MonoBehaviour {
     private BookInfoExporter bookInfo;
     private int totalpageCount;
 
-    public BookController() {
+    private void Awake() {
         this.bookInfo = new BookInfoExporter();
         this.bookInfo.ExportBookInfo();
         this.totalpageCount = CalculatePageCount();
-        this.bookInfo = null;
     }
 
     private int CalculatePageCount() {

@@ -61,6 +61,7 @@ public class BookInfoExporter {
         JSONNode recipeNode = import.RetrunBookJsonNode();
         JSONArray readList = recipeNode["unlockPagesAt"].AsArray;
 
+        UnlockAt.Clear();
         for (int i = 0; i < readList.Count; i++) {
             UnlockAt.Add(readList[i].AsInt);
         }
@@ -85,7 +86,7 @@ public class BookInfoExporter {
     }
 
     /// <summary>
-    /// Reads the unlock levels again on every call, appending to the same list.
+    /// Reads the unlock levels again on every call, replacing the list's contents.
     /// </summary>
     public List<int> ReturnUnockAtList() {
         ImportUnlockPageInfo();

@@ -43,14 +43,14 @@ public class ButtonBlock : MonoBehaviour
 
     public void Block()
     {
+        StopAllCoroutines();
         StartCoroutine(Sleep());
     }
 
     private System.Collections.IEnumerator Sleep()
     {
         Blocked = true;
-        // Overlapping Block calls each start their own coroutine, so the earliest one to finish
-        // clears Blocked while later ones are still waiting.
+        // Block stops any earlier Sleep, so Blocked clears 1.9 seconds after the last call.
         yield return new WaitForSeconds(1.9f);
         Blocked = false;
     }

@@ -117,7 +117,7 @@ public class GenerateProduct : MonoBehaviour
             newOrder.GetComponent<ProductManager>().ingredientsIDs[i] = int.Parse(tempProduct[i].Remove(0, 3));
 
             Texture2D texture = new Texture2D(1, 1);
-            
+            Destroy(texture);
             // The numeric part of the layer id is used directly as an index into the food list,
             // which holds only when food entries appear in id order starting at 0.
             if (dataInstance.ReturnObjectFood(short.Parse(tempProduct[i].Remove(0, 3))).IsModifying == false)

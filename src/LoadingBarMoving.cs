@@ -25,13 +25,13 @@ public class LoadingBarMoving : MonoBehaviour
 
     public IEnumerator MoveMask()
     {
-        // _distance is -796.64 + 53 = -743.64. That makes oneStep -4.9576, and subtracting it
-        // moves the child right by about 4.96 per frame.
-        _distance = _defaultPosition.x + _endPosition.x;
+        // _distance is -796.64 - 53 = -849.64. That makes oneStep -5.6643, and subtracting it
+        // moves the child right by about 5.66 per frame.
+        _distance = _defaultPosition.x - _endPosition.x;
         var oneStep = (_distance/30)/5;
 
         var steps = 0;
-        // Steps 0 to 28 at five frames each give 145 frames, moving from -796.64 to about -77.79.
+        // Steps 0 to 28 at five frames each give 145 frames, moving from -796.64 to about 24.68.
         while (steps <= 28)
         {
             var microsteps = 0;
@@ -52,9 +52,9 @@ public class LoadingBarMoving : MonoBehaviour
 
     public IEnumerator MoveToTheEnd()
     {
-        _distance = _defaultPosition.x + _endPosition.x;
-        // Here oneStep is -12.394. Six frames move 74.364 further, to about -3.42 from MoveMask's
-        // end.
+        _distance = _defaultPosition.x - _endPosition.x;
+        // Here oneStep is -14.161. Six frames move 84.964 further, to about 109.64 from MoveMask's
+        // end, past 53.
         var oneStep = (_distance / 30) / 2;
 
         var steps = 0;

@@ -406,8 +406,7 @@ public class PageController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only the left side is cleared here. The right parent keeps its children and the new
-    /// InstructionPt2 is added alongside them.
+    /// Both parents are cleared before the Instruction and InstructionPt2 pages are added.
     /// </summary>
     private void UpdateInstructions(int currentPage, Transform parentLeft, Transform parrentRight){
         GameObject instruction = Resources.Load(gameMainPath + "/Book/Prefabs/Instruction") as GameObject;
@@ -415,6 +414,11 @@ public class PageController : MonoBehaviour {
         for (int i = 0; i < parentLeft.childCount; i++)
         {
             Destroy(parentLeft.GetChild(i).gameObject);
+        }
+
+        for (int i = 0; i < parrentRight.childCount; i++)
+        {
+            Destroy(parrentRight.GetChild(i).gameObject);
         }
 
         GameObject left = null;

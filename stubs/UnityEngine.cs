@@ -70,7 +70,7 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
-            var c = (Component)Activator.CreateInstance(type, true);
+            var c = Host.Create(type);
             c.gameObject = this;
             components.Add(c);
             if (c is Behaviour b && Host.playing && !asset && activeInHierarchy) Host.WakeBehaviour(b);
@@ -128,6 +128,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Host.Run(this, routine);
         public Coroutine StartCoroutine(string methodName) =>
             Host.Run(this, (IEnumerator)GetType().GetMethod(methodName, Host.Flags).Invoke(this, null));
+        public void StopAllCoroutines() => Host.Stop(this);
     }
 
     public class ScriptableObject : Object
@@ -214,7 +215,15 @@ namespace UnityEngine
         static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
-        internal static bool playing;
+        internal static bool playing, constructing;
+
+        /// <summary>Makes a component; as in Unity, PlayerPrefs refuses calls from its constructor.</summary>
+        internal static Component Create(Type type)
+        {
+            constructing = true;
+            try { return (Component)Activator.CreateInstance(type, true); }
+            finally { constructing = false; }
+        }
         static string pendingScene;
         public static string ActiveScene = "";
         public static int Frame, SceneLoads;
@@ -341,6 +350,8 @@ namespace UnityEngine
             return c;
         }
 
+        internal static void Stop(MonoBehaviour owner) => coroutines.RemoveAll(c => c.owner == owner);
+
         static void Advance(Coroutine c)
         {
             c.frame = Frame;
@@ -441,7 +452,7 @@ namespace UnityEngine
             copy.transform.eulerAngles = original.transform.eulerAngles;
             foreach (Component c in original.components.Skip(1))
             {
-                var n = (Component)Activator.CreateInstance(c.GetType(), true);
+                var n = Host.Create(c.GetType());
                 n.gameObject = copy;
                 copy.components.Add(n);
                 map[c] = n;
@@ -499,7 +510,10 @@ namespace UnityEngine
     /// <summary>Kept in memory for the run.</summary>
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        static readonly Dictionary<string, object> store = new Dictionary<string, object>();
+        static Dictionary<string, object> values => Host.constructing
+            ? throw new InvalidOperationException("PlayerPrefs can't be called from a MonoBehaviour constructor; call it in Awake or Start.")
+            : store;
         public static IReadOnlyDictionary<string, object> All => values;
 
         public static int GetInt(string key, int fallback = 0) => values.TryGetValue(key, out object v) && v is int i ? i : fallback;

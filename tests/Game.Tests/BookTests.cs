@@ -105,6 +105,8 @@ public class BookTests : GameTest
     public void BookHasSixPagesAndTwoMoreForEachUnlockedRecipe(int unlocked, int pages)
     {
         PlayerPrefs.SetInt("BookPageUnlocked", unlocked);
-        Assert.Equal(pages, new BookController().ReturnBookTotalPageCount());
+        Open("Book");
+        var book = Object.FindObjectOfType<BookController>();
+        Assert.Equal((pages, "Dal tadka"), (book.ReturnBookTotalPageCount(), book.ReturnOneRecipe(0).About));
     }
 }

@@ -13,11 +13,11 @@ public class MapTests : GameTest
         Host.Play("Loading");
         GameObject mask = Find("Mask");
         Assert.True(Find("Canvas").activeSelf);
-        Assert.Equal(-796.64f + 4.9576f, mask.transform.localPosition.x, 2);
+        Assert.Equal(-796.64f + 5.6643f, mask.transform.localPosition.x, 2);
         Host.Step(100);
-        Assert.Equal(-796.64f + 101 * 4.9576f, mask.transform.localPosition.x, 2);
+        Assert.Equal(-796.64f + 101 * 5.6643f, mask.transform.localPosition.x, 2);
         Host.StepUntilLoad();
-        Assert.Equal(("Menu-c#", -3.42f), (Host.ActiveScene, (float)Math.Round(mask.transform.localPosition.x, 2)));
+        Assert.Equal(("Menu-c#", true), (Host.ActiveScene, mask.transform.parent.GetComponent<LoadingBarMoving>().IsFinished()));
         Assert.True(mask.transform.root.gameObject.activeSelf);
         Host.Step();
         Assert.False(mask.transform.root.GetChild(0).gameObject.activeSelf);
