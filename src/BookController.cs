@@ -20,7 +20,7 @@ public class BookController : MonoBehaviour {
         else
             page++;
 
-        return (int) (page * 2) + 4;
+        return page * 2 + 4;
     }
 
     public BookInfoExporter.Recipes ReturnOneRecipe(int id) {

@@ -5,7 +5,7 @@ public class FixedView : MonoBehaviour
     private const float TargetAspect = 16.0f / 9.0f;
     private void Start()
     {
-        float windowaspect = (float)Screen.width / (float)Screen.height;
+        float windowaspect = (float)Screen.width / Screen.height;
 
         float scaleheight = windowaspect / TargetAspect;
         Camera camera = GetComponent<Camera>();

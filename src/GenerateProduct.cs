@@ -98,12 +98,9 @@ public class GenerateProduct : MonoBehaviour
         dataInstance.ImportProductData();
         dataInstance.ImportDataFood();
 
-        List<string> tempProduct = new List<string>();
+        List<string> tempProduct = dataInstance.CreateNewOrder();
 
-        tempProduct = dataInstance.CreateNewOrder();
-
-        GameObject newOrder;
-        newOrder = Instantiate(imgPrefab);
+        GameObject newOrder = Instantiate(imgPrefab);
         // The random float suffix keeps names from clashing without tracking a counter, though
         // clashes remain possible.
         newOrder.transform.name = "Order" + Random.Range(1f, 1000f);

@@ -150,8 +150,7 @@ public class ImportData
     public float RetrumMaxLayer()
     {
         JSONNode jsonNode = JSON.Parse(Resources.Load<TextAsset>(GameMainPath + "/Config/" + GameInfo).text);
-        var tempMaxLayer = jsonNode["maxLayer"].AsInt;
-        return tempMaxLayer;
+        return jsonNode["maxLayer"].AsInt;
     }
 
     public void ImportGameName()
@@ -276,7 +275,7 @@ public class ImportData
             }
             
             // If no food has this layer value the candidate list is empty and indexing it throws.
-            var randomValue = (short) Random.Range(0, _tempLayerList.Count);
+            var randomValue = Random.Range(0, _tempLayerList.Count);
             
             var _tempProductId = _tempLayerList[randomValue].Id;
 
@@ -341,10 +340,7 @@ public class ImportData
 
         // Entries come back ordered by ascending priority value; OrderBy keeps file order among
         // equal priorities.
-        List<MainMenuAdData> tempReturnList =
-            tempList.OrderBy(priority => priority.Priority).ToList();
-        
-        return tempReturnList;
+        return tempList.OrderBy(priority => priority.Priority).ToList();
     }
     
     public List<WinScreenAdData> ImportWinScreenAdData()
@@ -367,10 +363,7 @@ public class ImportData
             tempList.Add(data);
         }
         
-        List<WinScreenAdData> tempReturnList =
-            tempList.OrderBy(priority => priority.Priority).ToList();
-        
-        return tempReturnList;
+        return tempList.OrderBy(priority => priority.Priority).ToList();
     }
 
     public bool IsLoadingScreenEnabled()
@@ -393,8 +386,7 @@ public class ImportData
     
     public JSONNode RetrunBookJsonNode()
     {
-        JSONNode jsonNode = JSON.Parse(Resources.Load<TextAsset>(GameMainPath + "/Config/" + BookInfo).text);
-        return jsonNode;
+        return JSON.Parse(Resources.Load<TextAsset>(GameMainPath + "/Config/" + BookInfo).text);
     }
 
     public Customer ReturnObjectCustomer(short id)

@@ -242,7 +242,7 @@ public class PageController : MonoBehaviour {
             Text title = left.transform.GetChild(2).GetChild(0).GetComponent<Text>();
             if (title != null)
             {
-                title.text = recept.About.ToString();
+                title.text = recept.About;
 
             }
             else
@@ -366,7 +366,7 @@ public class PageController : MonoBehaviour {
             Text title = left.transform.GetChild(2).GetChild(0).GetComponent<Text>();
             if (title != null)
             {
-                title.text = recept.About.ToString();
+                title.text = recept.About;
 
             }
             else
@@ -451,7 +451,7 @@ public class PageController : MonoBehaviour {
         if (success)
         {
             BookInfoExporter.Recipes recept = bookinfo.ReturnOneRecept(currentPage);
-            Image image; Sprite sprite;
+            Sprite sprite;
 
             sprite = Resources.Load<Sprite>(gameMainPath + "/Book/direction");
 

@@ -37,20 +37,20 @@ public class Scaler : MonoBehaviour
 
         // With 16:9 on a 4:3 screen, 1.778 / 1.333 gives scaleX 1.333 and scaleY 0.75.
         float idealRatio = screenRatio.x / screenRatio.y;
-        float windowRatio = (float) Screen.width / (float) Screen.height;
+        float windowRatio = (float) Screen.width / Screen.height;
 
         Debug.Log(idealRatio);
         Debug.Log(windowRatio);
 
-        float scaleX = (idealRatio / windowRatio);
+        float scaleX = idealRatio / windowRatio;
         float scaleY = windowRatio / idealRatio;
 
         foreach (GameObject el in windowTargets)
         {
             // Scales positions about (-1, -1) and always sets z to 2. Repeated calls compound the
             // scaling.
-            el.transform.position = new Vector3((scaleX) * (el.transform.position.x + 1) - 1,
-                (scaleY) * (el.transform.position.y + 1) - 1, 2f);
+            el.transform.position = new Vector3(scaleX * (el.transform.position.x + 1) - 1,
+                scaleY * (el.transform.position.y + 1) - 1, 2f);
         }
     }
 
