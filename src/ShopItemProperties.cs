@@ -27,7 +27,7 @@ public class ShopItemProperties : MonoBehaviour {
 
         // A balance equal to the price counts as affordable. Otherwise the red default set above
         // stays.
-        if (PlayerPrefs.GetInt("PlayerMoney") >= itemPrice)
+        if (PlayerPrefs.GetInt(NamesOfPlayerPrefs.Money) >= itemPrice)
         {
             transform.Find("button").GetComponent<MeshRenderer>().material = buttonMaterial[1];
             priceTag.GetComponent<TextMesh>().color = Color.white;
