@@ -251,7 +251,7 @@ public class ImportData
             tempMinLayerValue = 0;
         }
         
-        bool _tempBool = false;
+        bool _isNewFood = false;
         
         bool _crateListOnStart = true;
         
@@ -281,7 +281,7 @@ public class ImportData
 
             if (tempNewProduct.Count == 0)
             {
-                _tempBool = true;
+                _isNewFood = true;
             }
             else
             {
@@ -291,14 +291,14 @@ public class ImportData
                 {
                     if (tempNewProduct[i] == _tempProductId)
                     {
-                        _tempBool = false;
+                        _isNewFood = false;
                         break;
                     }
-                    _tempBool = true;
+                    _isNewFood = true;
                 }
             }
 
-            if (_tempBool)
+            if (_isNewFood)
             {
                 tempNewProduct.Add(_tempProductId);
                 // The candidate list is rebuilt for the next layer value once a food is accepted.

@@ -167,14 +167,14 @@ public class LoadItems : MonoBehaviour
         back.GetComponent<MeshRenderer>().material = new Material(Shader.Find(ShaderName));
         back.GetComponent<MeshRenderer>().material.SetTexture("_MainTex", textureBack);
         int _itemIndex = 0;
-        int j1 = 0;
+        int tabIndex = 0;
 
         ImportShopData shopDataImporter = new ImportShopData();
-        // j1 indexes TabInfo and UpgradableObjects in step with this loop, so TabInfo must hold at
-        // least as many tabs as there are upgradable objects.
+        // tabIndex indexes TabInfo and UpgradableObjects in step with this loop, so TabInfo must
+        // hold at least as many tabs as there are upgradable objects.
         foreach (ListOfObjects item in global.UpgradableObjects)
         {
-            Item itemData = GlobalVariables.TabInfo[j1].ItemList[_itemIndex];
+            Item itemData = GlobalVariables.TabInfo[tabIndex].ItemList[_itemIndex];
             string spriteName = itemData.SpriteName;
 
             // A name saved in PlayerPrefs under the object's name replaces the tab's default
@@ -184,11 +184,11 @@ public class LoadItems : MonoBehaviour
                 spriteName = PlayerPrefs.GetString(item.ObjectName);
             }
 
-            var itemController = GlobalVariables.TabInfo[j1].FindItemController(spriteName);
+            var itemController = GlobalVariables.TabInfo[tabIndex].FindItemController(spriteName);
             item.NowUsingItemController = itemController;
             // The controller is written through both the loop variable and the list index. Both
             // point at the same element only while the loop visits the list in order.
-            global.UpgradableObjects[j1].NowUsingItemController = itemController;
+            global.UpgradableObjects[tabIndex].NowUsingItemController = itemController;
             Sprite newSprite = Resources.Load<Sprite>(string.Format("{0}/{1}", global.DirectoryNames.SpriteDirectory, spriteName));
 
             // Every object listed for the upgrade must carry a UI Image, or GetComponent returns
@@ -198,7 +198,7 @@ public class LoadItems : MonoBehaviour
                 go.GetComponent<UnityEngine.UI.Image>().sprite = newSprite;
             }
 
-            j1++;
+            tabIndex++;
         }
 
         // The trash bin expects exactly two states: T0 is the shown texture and T1 is stored for
@@ -448,18 +448,18 @@ public class LoadItems : MonoBehaviour
         endGame.transform.GetChild(2).GetChild(2).GetComponent<MeshRenderer>().material.SetTexture("_MainTex", starHolder);
         endGame.transform.GetChild(2).GetChild(2).GetComponent<MeshRenderer>().sortingOrder = 501;
 
-        Texture2D star1 = Resources.Load(_gameName + "/Menu/starEmpty") as Texture2D;
-        Texture2D star2 = Resources.Load(_gameName + "/GUI/star") as Texture2D;
+        Texture2D emptyStar = Resources.Load(_gameName + "/Menu/starEmpty") as Texture2D;
+        Texture2D filledStar = Resources.Load(_gameName + "/GUI/star") as Texture2D;
 
         // Each star slot shows the empty star, and its first child holds the filled star over it.
         // Every slot must have at least one child, or GetChild(0) throws.
         foreach (Transform star in endGame.transform.GetChild(2).GetChild(2))
         {
             star.GetComponent<MeshRenderer>().material = new Material(Shader.Find(ShaderName));
-            star.GetComponent<MeshRenderer>().material.SetTexture("_MainTex", star1);
+            star.GetComponent<MeshRenderer>().material.SetTexture("_MainTex", emptyStar);
             star.GetComponent<MeshRenderer>().sortingOrder = 501;
             star.GetChild(0).GetComponent<MeshRenderer>().material = new Material(Shader.Find(ShaderName));
-            star.GetChild(0).GetComponent<MeshRenderer>().material.SetTexture("_MainTex", star2);
+            star.GetChild(0).GetComponent<MeshRenderer>().material.SetTexture("_MainTex", filledStar);
             star.GetChild(0).GetComponent<MeshRenderer>().sortingOrder = 501;
         }
 

@@ -388,13 +388,13 @@ public class PageController : MonoBehaviour {
 
             // A fresh LockPage instance always carries its "{x}" placeholder, which is filled with
             // the recipe's unlock level.
-            TextMeshProUGUI TMPro = right.transform.GetChild(1).GetComponent<TextMeshProUGUI>();
-            if (TMPro != null)
+            TextMeshProUGUI lockText = right.transform.GetChild(1).GetComponent<TextMeshProUGUI>();
+            if (lockText != null)
             {
                 // Setting levelCount;
-                string text = TMPro.text;
+                string text = lockText.text;
                 text = text.Replace("{x}", recept.UnlockedAt.ToString());
-                TMPro.text = text;
+                lockText.text = text;
             }
             else
             {

@@ -18,8 +18,8 @@ public class StarController : MonoBehaviour
                 bool star = false;
                 // Each level object needs a child named "ribbon" and a CareerLevelSetup on the
                 // level itself.
-                GameObject child = transform.GetChild(idx).GetChild(j).Find("ribbon").gameObject;
-                int requirement = child.transform.parent.GetComponent<CareerLevelSetup>().requirementStar;
+                GameObject starRibbon = transform.GetChild(idx).GetChild(j).Find("ribbon").gameObject;
+                int requirement = starRibbon.transform.parent.GetComponent<CareerLevelSetup>().requirementStar;
                 // Stars are what totalStar exceeds the requirement by, capped at 3. For example,
                 // 20 - 18 shows 2 stars, 25 - 18 shows 3, and 10 - 18 shows none.
                 int starLeft = totalStar - requirement;
@@ -55,25 +55,25 @@ public class StarController : MonoBehaviour
                         case 0:
                             // With no stars, every renderer under the ribbon is hidden, not just
                             // the three stars.
-                            foreach (Transform t in child.transform)
+                            foreach (Transform t in starRibbon.transform)
                             {
                                 t.GetComponent<MeshRenderer>().enabled = false;
                             }
                             break;
                         case 1:
-                            child.transform.Find("star 1").GetComponent<MeshRenderer>().enabled = true;
-                            child.transform.Find("star 2").GetComponent<MeshRenderer>().enabled = false;
-                            child.transform.Find("star 3").GetComponent<MeshRenderer>().enabled = false;
+                            starRibbon.transform.Find("star 1").GetComponent<MeshRenderer>().enabled = true;
+                            starRibbon.transform.Find("star 2").GetComponent<MeshRenderer>().enabled = false;
+                            starRibbon.transform.Find("star 3").GetComponent<MeshRenderer>().enabled = false;
                             break;
                         case 2:
-                            child.transform.Find("star 1").GetComponent<MeshRenderer>().enabled = true;
-                            child.transform.Find("star 2").GetComponent<MeshRenderer>().enabled = true;
-                            child.transform.Find("star 3").GetComponent<MeshRenderer>().enabled = false;
+                            starRibbon.transform.Find("star 1").GetComponent<MeshRenderer>().enabled = true;
+                            starRibbon.transform.Find("star 2").GetComponent<MeshRenderer>().enabled = true;
+                            starRibbon.transform.Find("star 3").GetComponent<MeshRenderer>().enabled = false;
                             break;
                         case 3:
-                            child.transform.Find("star 1").GetComponent<MeshRenderer>().enabled = true;
-                            child.transform.Find("star 2").GetComponent<MeshRenderer>().enabled = true;
-                            child.transform.Find("star 3").GetComponent<MeshRenderer>().enabled = true;
+                            starRibbon.transform.Find("star 1").GetComponent<MeshRenderer>().enabled = true;
+                            starRibbon.transform.Find("star 2").GetComponent<MeshRenderer>().enabled = true;
+                            starRibbon.transform.Find("star 3").GetComponent<MeshRenderer>().enabled = true;
                             break;
                         default:
                             Debug.LogError("Star loading problem");

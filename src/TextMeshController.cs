@@ -7,8 +7,8 @@ public class TextMeshController : MonoBehaviour
     internal Vector3 startingSize;
     public string myText;
 
-    Color32 _color;
-    Color32 _color2;
+    Color32 _faceColor;
+    Color32 _outlineColor;
 
     /// <summary>
     /// Lowercase name, so Unity never calls this as Start; other code must call it after setting
@@ -16,8 +16,8 @@ public class TextMeshController : MonoBehaviour
     /// </summary>
     public void start()
     {
-        _color = GetComponent<TextMeshPro>().color;
-        _color2 = GetComponent<TextMeshPro>().outlineColor;
+        _faceColor = GetComponent<TextMeshPro>().color;
+        _outlineColor = GetComponent<TextMeshPro>().outlineColor;
 
         startingSize = transform.localScale;
         StartCoroutine(ScaleUp());
@@ -40,7 +40,7 @@ public class TextMeshController : MonoBehaviour
         float timeTillFade = 2f;
 
         // The fade runs alongside the 2 second rise; the object is destroyed when the rise ends.
-        StartCoroutine(ChangeScale());
+        StartCoroutine(FadeOut());
 
         while (timeTillFade > 0)
         {
@@ -56,7 +56,7 @@ public class TextMeshController : MonoBehaviour
         }
     }
 
-    IEnumerator ChangeScale()
+    IEnumerator FadeOut()
     {
         byte alpha = 255;
 
@@ -65,10 +65,10 @@ public class TextMeshController : MonoBehaviour
         while(alpha > 0)
         {
             alpha -= 3;
-            _color.a = alpha;
-            _color2.a = alpha;
-            GetComponent<TextMeshPro>().faceColor = _color;
-            GetComponent<TextMeshPro>().outlineColor = _color2;
+            _faceColor.a = alpha;
+            _outlineColor.a = alpha;
+            GetComponent<TextMeshPro>().faceColor = _faceColor;
+            GetComponent<TextMeshPro>().outlineColor = _outlineColor;
             yield return 0;
         }
     }
